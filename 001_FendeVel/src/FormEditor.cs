@@ -725,8 +725,8 @@ namespace FendeVel
 		}
 
 		/// <summary>
-		/// Only bStates, bWeights and bPareameters change what happens. The outputs are reset with
-		/// r in both branches of bOutputs.
+		/// Each flag picks random values for its part; outputs and states left unflagged start
+		/// again from their rest values.
 		/// </summary>
 		public void resetNetwork(bool bWeights, bool bOutputs, bool bStates, bool bPareameters)
 		{
@@ -735,7 +735,7 @@ namespace FendeVel
 				if(bOutputs)
 					((Neuron)neurons[de.Key]).resetOutput(r);
 				else
-					((Neuron)neurons[de.Key]).resetOutput(r);
+					((Neuron)neurons[de.Key]).resetOutput();
 				if(bWeights)
 					((Neuron)neurons[de.Key]).initializeWeights(-1,1,r);
 				if(bStates)

@@ -45,9 +45,8 @@ namespace FendeVel
                     pic.Location = new Point(0, gbOptimization.Height + n*170);
                     pic.Height = 150;
                     pic.Width = Width - 10;
-					// The n-th diagram in this list is paired with the n-th optimized neuron in
-					// enumeration order. The optimize methods index this list with a running
-					// counter over the same keys, so this order and theirs must match.
+					// Each diagram keeps its neuron's key in number, by which the optimize methods
+					// find it (getDiagram).
 					ucNeuronDiagrList.Add(pic);
                     ((ucNeuronDiagrOpt)ucNeuronDiagrList[n]).Enter += new EventHandler(component_Click);
                     ((ucNeuronDiagrOpt)ucNeuronDiagrList[n]).Leave +=new EventHandler(component_ClickLeave);
@@ -358,6 +357,18 @@ namespace FendeVel
         }
 
 
+        /// <summary>
+        /// The diagram made for the neuron under this key.
+        /// </summary>
+        private ucNeuronDiagrOpt getDiagram(object key) {
+            foreach (ucNeuronDiagrOpt pic in ucNeuronDiagrList) {
+                if (pic.number == (int) key) {
+                    return pic;
+                }
+            }
+            return null;
+        }
+
         //optimizes all neurons asynchronically
         private void optimizeAsynchronic() {
             // The lowest summed error across all iterations so far. If no iteration beats it, this
@@ -429,14 +440,12 @@ namespace FendeVel
                 //finding the best suitable interval for each neuron
                 double networkError = 0;
                 h.Reset();
-                int component = 0;
                 while (h.MoveNext()) {
                     bool isBigger = false;
                     for (int interval = 0;
                          interval < numericUpDownNumOfIntervals.Value;
                          interval++) {
-                        ucNeuronDiagrOpt ndopt =
-                            (ucNeuronDiagrOpt) ucNeuronDiagrList[component];
+                        ucNeuronDiagrOpt ndopt = getDiagram(h.Current);
                         // This is the width of the neuron's own scoring window from its diagram.
                         // The loop still scores the start where the window first reaches the end,
                         // then stops. With 100 intervals and a window of 30, starts 0 through 70
@@ -462,13 +471,11 @@ namespace FendeVel
                     // The network error sums each neuron's own minimum, even when the neurons
                     // reach it at different intervals.
                     networkError += (double) minErrorList[h.Current];
-                    component++;
                 }
 
                 h.Reset();
 
 
-                int component2 = 0;
                 if (networkError < minError) {
                     minError = networkError;
                     while (h.MoveNext()) {
@@ -487,12 +494,10 @@ namespace FendeVel
                             (double) ((ArrayList) errorList[h.Current])[bestInterval]) {
                             MessageBox.Show("Niezgadza się");
                         }
-                        ucNeuronDiagrOpt pictureBox =
-                            (ucNeuronDiagrOpt) ucNeuronDiagrList[component2];
+                        ucNeuronDiagrOpt pictureBox = getDiagram(h.Current);
                         pictureBox.setDiagramParams((ArrayList)errorList[h.Current], bestInterval);
                         pictureBox.Invalidate(true);
                         formEditor.Invalidate();
-                        component2++;
 
                     }
                 }
@@ -570,11 +575,9 @@ namespace FendeVel
                      interval++) {
                     double networkError = 0;
                     h.Reset();
-                    int component = 0;
                     bool isBigger = false;
                     while (h.MoveNext()) {
-                        ucNeuronDiagrOpt pictureBox =
-                            (ucNeuronDiagrOpt) ucNeuronDiagrList[component];
+                        ucNeuronDiagrOpt pictureBox = getDiagram(h.Current);
                         int intervals = (int) pictureBox.numericUpDownUserIntervals.Value;
                         // If any neuron's window reaches the end, the loop stops before scoring
                         // this start. With 100 intervals and a largest window of 30, starts 0
@@ -582,10 +585,7 @@ namespace FendeVel
                         if (interval + intervals >= numericUpDownNumOfIntervals.Value) {
                             isBigger = true;
                         }
-                        component++;
                         ArrayList outputList = (ArrayList)errorList[h.Current];
-                        // The components counter walks the diagrams in the same key order as the
-                        // enumerator.
                         networkError += pictureBox.getNetowrkError(outputList, interval);
                     }
                     // The break comes after the sum, so a partial sum from a window that runs past
@@ -597,7 +597,6 @@ namespace FendeVel
                     if (networkError < minError) {
                         minError = networkError;
                         h.Reset();
-                        int component2 = 0;
                         while (h.MoveNext()) {
                             ArrayList neuronList = (ArrayList) intervalList[h.Current];
                             Neuron neuron = (Neuron) neuronList[interval];
@@ -611,13 +610,11 @@ namespace FendeVel
                                 MessageBox.Show("Niezgadza się");
                             }
 
-                            ucNeuronDiagrOpt pictureBox =
-                                (ucNeuronDiagrOpt) ucNeuronDiagrList[component2];
+                            ucNeuronDiagrOpt pictureBox = getDiagram(h.Current);
                             pictureBox.setDiagramParams(
                                 (ArrayList)errorList[h.Current], interval);
                             pictureBox.Invalidate(true);
                             formEditor.Invalidate();
-                            component2++;
                         }
                     }
                 }

@@ -128,6 +128,11 @@ namespace FendeVel.Tests
                 Up(f, 90, panel.Height + 200);
                 Assert.True(panel.AutoScrollPosition.Y < 0);
                 Assert.Equal(panel.Height + 200, n.point.Y);
+
+                Point s = panel.AutoScrollPosition; // a press where the scrolled panel shows the neuron hits it
+                Down(f, n.point.X + s.X, n.point.Y + s.Y);
+                Assert.Equal(n.point, f.mousePoint);
+                Assert.True(Get<bool>(f, "bMoving"));
             }
         }
 

@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using FendeVel;
@@ -13,6 +11,14 @@ namespace FendeVel.Tests
     /// <summary>The editor's jobs, each driven through the handlers that the main window wires.</summary>
     public class EditorTests
     {
+        /// <summary>Neurons 0 at (50, 50) and 1 at (250, 50), then the New connect mode.</summary>
+        static void TwoNeuronsInConnectMode(FormEditor f)
+        {
+            Down(f, 50, 50);
+            Down(f, 250, 50);
+            Menu(f, "menuItemEditorNL_Click");
+        }
+
         [Fact]
         public void Start_OpensMainWindowWithMenusAndToolbarInNewNeuronMode()
         {
@@ -81,9 +87,7 @@ namespace FendeVel.Tests
         {
             using (var f = Editor())
             {
-                Down(f, 50, 50);
-                Down(f, 250, 50);
-                Menu(f, "menuItemEditorNL_Click");
+                TwoNeuronsInConnectMode(f);
 
                 Down(f, 50, 50);
                 Move(f, 150, 90);
@@ -141,9 +145,7 @@ namespace FendeVel.Tests
         {
             using (var f = Editor())
             {
-                Down(f, 50, 50);
-                Down(f, 250, 50);
-                Menu(f, "menuItemEditorNL_Click");
+                TwoNeuronsInConnectMode(f);
                 Down(f, 250, 50);
                 Down(f, 50, 50);
                 Neuron before = N(f, 0);
@@ -178,9 +180,7 @@ namespace FendeVel.Tests
         {
             using (var f = Editor())
             {
-                Down(f, 50, 50);
-                Down(f, 250, 50);
-                Menu(f, "menuItemEditorNL_Click");
+                TwoNeuronsInConnectMode(f);
                 Down(f, 50, 50);
                 Down(f, 250, 50);
                 Move(f, 150, 50);

@@ -233,7 +233,7 @@ namespace WCLNeuronDiagramOpt
             this.tbYMax.Size = new System.Drawing.Size(48, 20);
             this.tbYMax.TabIndex = 9;
             this.tbYMax.Tag = "%f";
-            this.tbYMax.Text = "1,1";
+            this.tbYMax.Text = Convert.ToString(1.1);
             this.tbYMax.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.tbYMax.TextChanged += new System.EventHandler(this.yMax_TextChanged);
             // 
@@ -243,7 +243,7 @@ namespace WCLNeuronDiagramOpt
             this.tbYMin.Name = "tbYMin";
             this.tbYMin.Size = new System.Drawing.Size(48, 20);
             this.tbYMin.TabIndex = 8;
-            this.tbYMin.Text = "-1,1";
+            this.tbYMin.Text = Convert.ToString(-1.1);
             this.tbYMin.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // btnUpdate
@@ -346,14 +346,23 @@ namespace WCLNeuronDiagramOpt
 
         private void btnUpdate_Click(object sender, System.EventArgs e)
         {
-            if (nPointAct < userPoints.Count && tbActY.Text != "")
+            try
             {
-                userPoints[nPointAct] = Convert.ToDouble(tbActY.Text);
+                if (nPointAct < userPoints.Count && tbActY.Text != "")
+                {
+                    userPoints[nPointAct] = Convert.ToDouble(tbActY.Text);
+                }
+                // The range text is parsed with the current culture, in which the defaults are
+                // written.
+                this.yMin = Convert.ToDouble(tbYMin.Text);
+                this.yMax = Convert.ToDouble(tbYMax.Text);
             }
-            // The range text is parsed with the current culture, so the defaults with a comma only
-            // parse where the comma is the decimal separator.
-            this.yMin = Convert.ToDouble(tbYMin.Text);
-            this.yMax = Convert.ToDouble(tbYMax.Text);
+            catch (FormatException)
+            {
+                // Values read before a box that holds no number are taken; that box and the ones
+                // after it keep their old values.
+                MessageBox.Show("Wrong number format!");
+            }
             this.panelDiagram.Invalidate();
         }
 

@@ -71,6 +71,11 @@ namespace FendeVel.Tests
                     Get<TextBox>(d3, "tbActY").Text = "-0.5";
                     Call(d3, "btnUpdate_Click", null, EventArgs.Empty);
                 }
+                string shown = null;
+                CloseMessageBox(f, s => shown = shown ?? s);
+                Get<TextBox>(d3, "tbActY").Text = "abc"; // no number: slot 4 keeps its target
+                Call(d3, "btnUpdate_Click", null, EventArgs.Empty);
+                Assert.Equal("Wrong number format!", shown);
 
                 Get<CheckBox>(opt, "cbSynchronic").Checked = synchronic;
                 Get<NumericUpDown>(opt, "numericUpDownNumberOfIt").Value = 2;

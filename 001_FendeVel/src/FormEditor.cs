@@ -629,96 +629,102 @@ namespace FendeVel
 
 		private void menuItemNetworkOpen_Click(object sender, System.EventArgs e)
 		{
-			// reset network
-			initializeNetwork();
 			if(openNetworkDialog.ShowDialog(this)!=DialogResult.OK)
 				return;
+			// reset network
+			initializeNetwork();
 			string fileName	= openNetworkDialog.FileName;							// nazwa pliku
 			StreamReader sr	= File.OpenText(fileName);								// plik
 			string input;
-			while ((input=sr.ReadLine())!=null)
+			try
 			{
-				if(input[0] == 'n')
+				while ((input=sr.ReadLine())!=null)
 				{
-					for(int i=1;i < input.Length;i++)
+					if(input.Length > 0 && input[0] == 'n')
 					{
-						if(input[i]=='d')
+						for(int i=1;i < input.Length;i++)
 						{
-							// Skips the "d=\"" that follows the 'd', leaving i on the first
-							// character of the type code, such as "N" in n:d="N:sigmo=...".
-							i += 3;
-							string neuronType = "";
-							while(input[i]!=':')
+							if(input[i]=='d')
 							{
-								neuronType += input[i];
-								i++;
-							}
-							Hashtable h = new Hashtable();
-							// Each pass starts on the ':' or ',' before a key, so the i++ steps
-							// over it. The loop ends when the value scan stops on the closing
-							// quote.
-							while(input[i]!='\"')
-							{
-								i++;
-								string key = "";
-								while(input[i]!='=')
+								// Skips the "d=\"" that follows the 'd', leaving i on the first
+								// character of the type code, such as "N" in n:d="N:sigmo=...".
+								i += 3;
+								string neuronType = "";
+								while(input[i]!=':')
 								{
-									key += input[i];
+									neuronType += input[i];
 									i++;
 								}
-								i++;
-								string data ="";
-								while(input[i]!=',' && input[i]!='\"')
+								Hashtable h = new Hashtable();
+								// Each pass starts on the ':' or ',' before a key, so the i++ steps
+								// over it. The loop ends when the value scan stops on the closing
+								// quote.
+								while(input[i]!='\"')
 								{
-									data += input[i];
 									i++;
+									string key = "";
+									while(input[i]!='=')
+									{
+										key += input[i];
+										i++;
+									}
+									i++;
+									string data ="";
+									while(input[i]!=',' && input[i]!='\"')
+									{
+										data += input[i];
+										i++;
+									}
+									// A key that appears twice on one line makes Hashtable.Add throw.
+									h.Add(key, data);
 								}
-								// A key that appears twice on one line makes Hashtable.Add throw.
-								h.Add(key, data);
+								// Neurons get keys 0,1,2... in file order, so the indices in the "c:"
+								// lines must match their order of appearance. An unknown type code
+								// adds no neuron and shifts every later index by one.
+								createNeuron(neuronType, h);
 							}
-							// Neurons get keys 0,1,2... in file order, so the indices in the "c:"
-							// lines must match their order of appearance. An unknown type code
-							// adds no neuron and shifts every later index by one.
-							createNeuron(neuronType, h);
 						}
-					}
-				} 
-				else if(input[0] == 'c')
-				{
-					// Connection lines have the form "c:A, B, W". Starting at 2 skips "c:", and
-					// each i += 2 skips the comma and the single space that follows it.
-					int i = 2;
-					string n1 = "";
-					while(input[i]!=',')
+					} 
+					else if(input.Length > 0 && input[0] == 'c')
 					{
-						n1 += input[i];
-						i++;
-					}
-					i += 2;
-					string n2 = "";
-					while(input[i]!=',')
-					{
-						n2 += input[i];
-						i++;
-					}
-					i += 2;
-					string weight = "";
-					while(i < input.Length)
-					{
-						weight += input[i];
-						i++;
-					}
+						// Connection lines have the form "c:A, B, W". Starting at 2 skips "c:", and
+						// each i += 2 skips the comma and the single space that follows it.
+						int i = 2;
+						string n1 = "";
+						while(input[i]!=',')
+						{
+							n1 += input[i];
+							i++;
+						}
+						i += 2;
+						string n2 = "";
+						while(input[i]!=',')
+						{
+							n2 += input[i];
+							i++;
+						}
+						i += 2;
+						string weight = "";
+						while(i < input.Length)
+						{
+							weight += input[i];
+							i++;
+						}
 					
-					int neuron2 = Convert.ToInt16(n2);
-					int neuron1 = Convert.ToInt16(n1);
-					((Neuron)neurons[neuron1]).weights.Add(neuron2, new Weight(Convert.ToDouble(weight, new System.Globalization.CultureInfo("en-GB")), true));
-				}
-				else 
-				{
-					MessageBox.Show("Error reading file!");
+						int neuron2 = Convert.ToInt16(n2);
+						int neuron1 = Convert.ToInt16(n1);
+						((Neuron)neurons[neuron1]).weights.Add(neuron2, new Weight(Convert.ToDouble(weight, new System.Globalization.CultureInfo("en-GB")), true));
+					}
+					else 
+					{
+						MessageBox.Show("Error reading file!");
+					}
 				}
 			}
-			sr.Close();
+			finally
+			{
+				sr.Close();
+			}
 
 			updatePanelNetEditorAutoscrollMinSize();
 			this.Invalidate();
@@ -792,7 +798,8 @@ namespace FendeVel
 			if(bFirstNeuronLink == false)
 				if(menuItemEditorNL.Checked == true)
 					grawEditorScreen.DrawLine(myPenLink, ((Neuron)neurons[firstNeuronLink]).point, this.mousePoint);
-		
+			font.Dispose();
+			solid.Dispose();
 		}
 
 		
@@ -822,7 +829,9 @@ namespace FendeVel
 					GraphicsPath path = new GraphicsPath();
 					path.AddLine(((Neuron)IDEnum.Value).point, ((Neuron)neurons[IDEnum2.Key]).point);
 					// sprawdzenie czy kliknieto na linie
-					if(path.IsOutlineVisible(mousePoint, myPenLink))
+					bool bOverLink = path.IsOutlineVisible(mousePoint, myPenLink);
+					path.Dispose();
+					if(bOverLink)
 					{
 						WeightEditor w = new WeightEditor((Weight)IDEnum2.Value);
 						if(w.ShowDialog(this) == DialogResult.OK)
@@ -902,20 +911,20 @@ namespace FendeVel
 			// po lewej na gorze
 			if(pPos.Y < -panelNetEditor.AutoScrollPosition.Y)
 			{
-				panelNetEditor.AutoScrollPosition = new Point(-panelNetEditor.AutoScrollPosition.X, pPos.Y  + 15);
+				panelNetEditor.AutoScrollPosition = new Point(-panelNetEditor.AutoScrollPosition.X, pPos.Y  - 15);
 				return;
 			}
 			// po lewej na dole
 			if(pPos.X < -panelNetEditor.AutoScrollPosition.X)
 			{
-				panelNetEditor.AutoScrollPosition = new Point(pPos.X + 15, -panelNetEditor.AutoScrollPosition.Y);
+				panelNetEditor.AutoScrollPosition = new Point(pPos.X - 15, -panelNetEditor.AutoScrollPosition.Y);
 				return;
 			}
 			if(pPos.X < -panelNetEditor.AutoScrollPosition.X)
 			{
 				if(pPos.Y < -panelNetEditor.AutoScrollPosition.Y)
 				{
-					panelNetEditor.AutoScrollPosition = new Point(pPos.X + 15, pPos.Y  + 15);
+					panelNetEditor.AutoScrollPosition = new Point(pPos.X - 15, pPos.Y  - 15);
 					return;
 				}
 			}

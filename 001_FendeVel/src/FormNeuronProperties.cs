@@ -35,7 +35,7 @@ namespace FendeVel
 			else if (neuron.GetType().ToString().CompareTo("FendeVel.NeuronConstant")==0)
 			{
 				// A constant neuron is always built with bOptimize off, so the checkbox is cleared
-				// and locked to match.
+				// and locked to match until another type is chosen.
 				rbConstant.Checked=true;
 				this.gbConstant.Visible=true;
 				cbOptimize.Checked=false;
@@ -496,7 +496,7 @@ namespace FendeVel
 			this.tbDifPrevValue.Location = new System.Drawing.Point(176, 80);
 			this.tbDifPrevValue.Name = "tbDifPrevValue";
 			this.tbDifPrevValue.TabIndex = 4;
-			this.tbDifPrevValue.Text = "1,0";
+			this.tbDifPrevValue.Text = Convert.ToString(1.0);
 			// 
 			// gbThreshold
 			// 
@@ -812,7 +812,11 @@ namespace FendeVel
 			{
 				gbConstant.Visible=true;
 			} 
-			else gbConstant.Visible=false;
+			else
+			{
+				gbConstant.Visible=false;
+				cbOptimize.Enabled=true;
+			}
 		}
 
 		private void FormNeuronProperties_Load(object sender, System.EventArgs e)
@@ -822,47 +826,56 @@ namespace FendeVel
 
 		private void buttonOk_Click(object sender, System.EventArgs e)
 		{	
-			DialogResult=DialogResult.OK;
 			// The position, output and weights are read from the old neuron before the field is
 			// replaced. The new neuron gets the same point and output, and the same weights table
 			// object.
 			Point point=((Neuron)neuron).point;
             double output=((Neuron)neuron).output;
 			Hashtable h=((Neuron)neuron).weights;
-			if (rbDifferentiate.Checked)
+			try
 			{
-				neuron=new NeuronDifferentiate(point, Convert.ToDouble(tbDifPrevValue.Text),output, cbOptimize.Checked);
-			}
-			else if (rbThreshold.Checked)
-			{
-				neuron=new NeuronThreshold(point,Convert.ToDouble(tbThrT.Text), Convert.ToDouble(tbThreHi.Text), Convert.ToDouble(tbThreLo.Text),output, cbOptimize.Checked); 
-			}
-			else if (rbConstant.Checked)
-			{
-				// NeuronConstant gets only the point, so the output and the optimize flag are not
-				// passed on.
-				neuron=new NeuronConstant(point); 
-			}
-			else if (rbRandom.Checked)
-			{
-				// Each random neuron made here is seeded with 601, so two neurons created this way
-				// produce the same sequence.
-				neuron=new NeuronRandom(point,output, cbOptimize.Checked, new Random(601)); 
-			}
-			else if (rbSigmoid.Checked)
-			{
-				// rbN and rbNu decide between the two sigmoid classes. Both take the same
-				// arguments.
-				if (rbN.Checked)
+				if (rbDifferentiate.Checked)
 				{
-					neuron=new NeuronSigmoidN(point,Convert.ToDouble(tbSigmo.Text),Convert.ToDouble(tbForce.Text),Convert.ToDouble(tbInteria.Text),output, cbOptimize.Checked); 
+					neuron=new NeuronDifferentiate(point, Convert.ToDouble(tbDifPrevValue.Text),output, cbOptimize.Checked);
 				}
-				else neuron=new NeuronSigmoidNu(point,Convert.ToDouble(tbSigmo.Text),Convert.ToDouble(tbForce.Text),Convert.ToDouble(tbInteria.Text),output, cbOptimize.Checked); 
+				else if (rbThreshold.Checked)
+				{
+					neuron=new NeuronThreshold(point,Convert.ToDouble(tbThrT.Text), Convert.ToDouble(tbThreHi.Text), Convert.ToDouble(tbThreLo.Text),output, cbOptimize.Checked); 
+				}
+				else if (rbConstant.Checked)
+				{
+					// NeuronConstant gets only the point, so the output and the optimize flag are not
+					// passed on.
+					neuron=new NeuronConstant(point); 
+				}
+				else if (rbRandom.Checked)
+				{
+					// Each random neuron made here is seeded with 601, so two neurons created this way
+					// produce the same sequence.
+					neuron=new NeuronRandom(point,output, cbOptimize.Checked, new Random(601)); 
+				}
+				else if (rbSigmoid.Checked)
+				{
+					// rbN and rbNu decide between the two sigmoid classes. Both take the same
+					// arguments.
+					if (rbN.Checked)
+					{
+						neuron=new NeuronSigmoidN(point,Convert.ToDouble(tbSigmo.Text),Convert.ToDouble(tbForce.Text),Convert.ToDouble(tbInteria.Text),output, cbOptimize.Checked); 
+					}
+					else neuron=new NeuronSigmoidNu(point,Convert.ToDouble(tbSigmo.Text),Convert.ToDouble(tbForce.Text),Convert.ToDouble(tbInteria.Text),output, cbOptimize.Checked); 
+				}
+				else if (rbSinusoid.Checked)
+				{
+					neuron=new NeuronSinusoid(point,Convert.ToDouble(tbt.Text), Convert.ToDouble(tbf0.Text),output, cbOptimize.Checked); 
+				}
 			}
-			else if (rbSinusoid.Checked)
+			catch (FormatException)
 			{
-				neuron=new NeuronSinusoid(point,Convert.ToDouble(tbt.Text), Convert.ToDouble(tbf0.Text),output, cbOptimize.Checked); 
+				// A box that holds no number keeps the dialog open and the neuron unchanged.
+				MessageBox.Show("Wrong number format!");
+				return;
 			}
+			DialogResult=DialogResult.OK;
 			((Neuron)neuron).weights=h;
 			this.Close();
 		}

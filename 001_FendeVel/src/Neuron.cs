@@ -97,6 +97,8 @@ namespace FendeVel
 
 			g.DrawString(output.ToString("0.##"),drawFont,drawBrush,point.X,point.Y   );
 
+			drawFont.Dispose();
+
 		}
 
 
@@ -144,6 +146,8 @@ namespace FendeVel
 			m.Translate(p.X,p.Y);
 
 			this.gp.Transform(m);
+
+			m.Dispose();
 
 			this.point.X = p.X + this.point.X;
 

@@ -70,7 +70,7 @@ namespace FendeVel
 			// and so on.
 			this.t = this.f0 + this.t + input;
 			this.output = System.Math.Sin(t);
-			return 0;
+			return this.output;
 		}
 
 		/// <summary>

@@ -228,11 +228,20 @@ namespace FendeVel
 
 		{
 
+			try
+			{
+				weight.dValue = System.Convert.ToDouble(this.tbWeight.Text);
+			}
+			catch (FormatException)
+			{
+				// Text that is no number keeps the dialog open and the weight unchanged.
+				MessageBox.Show("Wrong number format!");
+				return;
+			}
+
 			DialogResult = DialogResult.OK;
 
 			weight.bOptimize = this.cbOptimize.Checked;
-
-			weight.dValue = System.Convert.ToDouble(this.tbWeight.Text);
 
 			this.Close();
 

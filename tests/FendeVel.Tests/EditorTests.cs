@@ -165,12 +165,17 @@ namespace FendeVel.Tests
                 Assert.Equal(0.25, thr.output);
                 Assert.Same(before.weights, thr.weights);
 
+                string shown = null;
                 WhenOpen(d => d is FormNeuronProperties, d =>
                 {
                     Get<RadioButton>(d, "rbSinusoid").Checked = true;
+                    Get<TextBox>(d, "tbt").Text = "x";
+                    CloseMessageBox(f, s => shown = shown ?? s);
+                    Get<Button>(d, "buttonOk").PerformClick(); // no number: the dialog stays open
                     Get<Button>(d, "buttonCancel").PerformClick();
                 });
                 Call(f, "panelNetEditor_DoubleClick", null, EventArgs.Empty);
+                Assert.Equal("Wrong number format!", shown);
                 Assert.Same(thr, N(f, 0));
             }
         }
@@ -195,13 +200,20 @@ namespace FendeVel.Tests
                 Assert.Equal(2.5, w.dValue);
                 Assert.False(w.bOptimize);
 
+                string shown = null;
                 WhenOpen(d => d is WeightEditor, d =>
                 {
+                    Get<TextBox>(d, "tbWeight").Text = "abc";
+                    Get<CheckBox>(d, "cbOptimize").Checked = true;
+                    CloseMessageBox(f, s => shown = shown ?? s);
+                    Get<Button>(d, "OK").PerformClick(); // no number: the dialog stays open
                     Get<TextBox>(d, "tbWeight").Text = "7";
                     Get<Button>(d, "btnCancel").PerformClick();
                 });
                 Call(f, "panelNetEditor_DoubleClick", null, EventArgs.Empty);
+                Assert.Equal("Wrong number format!", shown);
                 Assert.Equal(2.5, ((Weight)N(f, 1).weights[0]).dValue);
+                Assert.False(((Weight)N(f, 1).weights[0]).bOptimize);
             }
         }
 

@@ -63,6 +63,10 @@ namespace FendeVel.Tests
                     Assert.Equal(2, ((Weight)N(f, 3).weights[4]).dValue);
                     Assert.Equal(1, ((Weight)N(f, 1).weights[1]).dValue);
                     Assert.Equal(4, N(f, 0).weights.Count + N(f, 1).weights.Count + N(f, 3).weights.Count);
+
+                    WhenOpen(d => d != f, d => d.Close()); // Open, then Cancel: the network stays
+                    Menu(f, "menuItemNetworkOpen_Click");
+                    Assert.Equal(7, f.neurons.Count);
                 }
             }
             finally { File.Delete(path); }

@@ -58,6 +58,7 @@ namespace FendeVel.Tests
             Assert.Equal(Math.Sin(0.1), Step(sin, 0), 12);
             Assert.Equal(Math.Sin(0.2), Step(sin, 0), 12);
             Assert.Equal(Math.Sin(0.5), Step(sin, 0.2), 12);
+            Assert.Equal(Math.Sin(0.8), sin.CalculateOutput(), 12);
 
             var c = new NeuronConstant(P);
             Assert.Equal(1, Step(c, -5));

@@ -58,11 +58,7 @@ namespace FendeVel
 
 		public double output;
 
-		//public216 other than before vvvvvvvvv
-
 		public bool bOptimize;
-
-		//public216 other than before ^^^^^^^^^^
 
 		#endregion
 
@@ -83,8 +79,6 @@ namespace FendeVel
 
 			System.Drawing.Font drawFont = new System.Drawing.Font("Arial",8); 
 
-			//public218 begin vvvvvvvvvvvvvvvvvvvvvvvvvvvv
-
 			if (bChoosen)
 
 			{
@@ -93,8 +87,6 @@ namespace FendeVel
 				g.DrawString("opt",drawFont,drawBrush,new Point(point.X -20,point.Y  ));
 			}
 
-			//public218 end ^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^
-
 			g.DrawString(output.ToString("0.##"),drawFont,drawBrush,point.X,point.Y   );
 
 			drawFont.Dispose();
@@ -102,8 +94,6 @@ namespace FendeVel
 		}
 
 
-
-		//public118 begin vvvvvvvvvvvvvvvvvvvvvvvvvvvv
 
 		public bool CheckIfOver(Point p)
 
@@ -129,11 +119,7 @@ namespace FendeVel
 
 		}	
 
-		//public218 end ^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^
 
-
-
-		//public225 begin vvvvvvvvvvvvvvvvvvvvvvvvvvvv
 
 		public void moveBy(Point p)
 
@@ -155,12 +141,8 @@ namespace FendeVel
 
 		}
 
-		//public225 end ^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^
 
 
-
-
-		//public402 begin vvvvvvvvvvvvvvvvvvvvvvvvvvvv
 
 		public virtual double CalculateOutput()
 
@@ -250,13 +232,11 @@ namespace FendeVel
 		protected Object Clone(Neuron n)
 		{
 			n.weights =new System.Collections.Hashtable();
-			//public409 begin vvvvvvvvvvvvvv
 			System.Collections.IEnumerator enum_iter = weights.Keys.GetEnumerator();
 			while (enum_iter.MoveNext())
 			{
 				n.weights.Add(enum_iter.Current,((Weight)weights[enum_iter.Current]).Clone());
 			}
-			//public409 end ^^^^^^^^^^^^^^^^^^
 
 
 			n.input = input;
@@ -269,8 +249,6 @@ namespace FendeVel
 		}
 
 
-
-		//public402 end ^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^
 
 		#endregion
 

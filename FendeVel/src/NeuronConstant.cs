@@ -38,8 +38,6 @@ namespace FendeVel
 
 		}
 
-		//public401 begin vvvvvvvvvvvvvvvvv
-
 		public override void randomParam(System.Random r)
 		{
 		}
@@ -47,8 +45,6 @@ namespace FendeVel
 		public override void standardParam()
 		{
 		}
-
-		//public401 end ^^^^^^^^^^^^^^^^^^^
 
 
 

@@ -27,12 +27,9 @@ namespace FendeVel
 
 
 
-		//public401 begin vvvvvvvvvvvvvvvvv
-
 		public override void randomParam(System.Random r)
 		{
 		}
-		//public401 end ^^^^^^^^^^^^^^^^^^^
 
 
 		public override double CalculateOutput()

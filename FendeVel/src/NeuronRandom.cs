@@ -70,8 +70,6 @@ namespace FendeVel
 
 
 
-		//public401 begin vvvvvvvvvvvvvvvv
-
 		public override void randomParam(System.Random r)
 		{
 		}
@@ -83,8 +81,6 @@ namespace FendeVel
 		public override void standardParam()
 		{
 		}
-
-		//public401 end ^^^^^^^^^^^^^^^^^^^
 
 
 

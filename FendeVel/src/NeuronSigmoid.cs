@@ -59,7 +59,6 @@ namespace FendeVel
 			tmp = state * sigmo;
 		}
 
-		//public401 begin vvvvvvvvvvvvvvvvvv
 		public override void randomParam(System.Random r)
 		{
 			// sigmo lies in [0, 10). force and inertia lie in [0, 1).
@@ -82,7 +81,6 @@ namespace FendeVel
 			inertia = 0.8;
 
 		}
-		//public401 end  ^^^^^^^^^^^^^^^^^^^^^
 
 
 		public override void reset(System.Random r)

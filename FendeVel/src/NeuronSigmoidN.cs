@@ -99,10 +99,8 @@ namespace FendeVel
 			// The constructor zeroed the dynamics, so they are copied afterwards to let the clone
 			// continue the same trajectory.
 			nsn.state = this.state;
-			//public207 begin vvvvvvvvvvvvvvvvvv
 			nsn.tmp = this.tmp;
 			nsn.velocity = this.velocity;
-			//public207 end ^^^^^^^^^^^^^^^^^^^^^
 			base.Clone(nsn);
 			return nsn;
 		}

@@ -105,9 +105,7 @@ namespace FendeVel
 
 		public override Object Clone()
 		{
-			//public408 begin vvvvvvv
 			NeuronSigmoidNu nsnu = new NeuronSigmoidNu(point,this.sigmo,this.force,this.inertia,this.output,this.bOptimize);
-			//public408 end ^^^^^^^^^
 			nsnu.state = this.state;
 			// These are copied after the constructor zeroed them, so the clone keeps the same
 			// trajectory.

@@ -18,8 +18,6 @@ namespace FendeVel
 
 		public bool bOptimize;
 
-		//public127 begin vvvvvvvvvvvvvvv
-
 		public Weight(double dValue,bool bOptimize)
 
 		{

@@ -7,7 +7,7 @@ namespace FendeVel
 
 {	
 
-	#region class NeuronSigmoid
+	#region class NeuronSigmoidN
 
 	public class NeuronSigmoidN : NeuronSigmoid
 

@@ -14,7 +14,7 @@ namespace FendeVel
 	// Objektorientierter ANN LIB Pro
 	//
 
-	#region class NeuronSigmoid
+	#region class NeuronSigmoidNu
 
 	public class NeuronSigmoidNu : NeuronSigmoid
 

@@ -14,7 +14,7 @@ namespace FendeVel
 	// Objektorientierter ANN LIB Pro
 	//
 
-	#region class Neuron
+	#region class NeuronSinusoid
 
 	public class NeuronSinusoid : Neuron
 

@@ -11,7 +11,7 @@ namespace FendeVel
 	// Objektorientierter ANN LIB Pro
 	//
 
-	#region class Neuron
+	#region class NeuronThreshold
 
 	public partial class NeuronThreshold : Neuron
 

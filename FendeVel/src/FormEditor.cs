@@ -734,7 +734,7 @@ namespace FendeVel
 		/// Each flag picks random values for its part; outputs and states left unflagged start
 		/// again from their rest values.
 		/// </summary>
-		public void resetNetwork(bool bWeights, bool bOutputs, bool bStates, bool bPareameters)
+		public void resetNetwork(bool bWeights, bool bOutputs, bool bStates, bool bParameters)
 		{
 			foreach( DictionaryEntry de in neurons)
 			{
@@ -748,7 +748,7 @@ namespace FendeVel
 					((Neuron)neurons[de.Key]).reset(r);
 				else
 					((Neuron)neurons[de.Key]).reset();
-				if(bPareameters)
+				if(bParameters)
 					((Neuron)neurons[de.Key]).randomParam(r);
 			}
 			this.Invalidate();

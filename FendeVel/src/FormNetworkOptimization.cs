@@ -346,13 +346,13 @@ namespace FendeVel
         /// </summary>
         private void component_Click(object sender, EventArgs e) {
             Neuron neuron = (Neuron) formEditor.neurons[((ucNeuronDiagrOpt) sender).number];
-            neuron.bChoosen = true;
+            neuron.bChosen = true;
             formEditor.Invalidate();
         }
 
         private void component_ClickLeave(object sender, EventArgs e) {
             Neuron neuron = (Neuron) formEditor.neurons[((ucNeuronDiagrOpt) sender).number];
-            neuron.bChoosen = false;
+            neuron.bChosen = false;
             formEditor.Invalidate();
         }
 
@@ -457,7 +457,7 @@ namespace FendeVel
                         }
 
 						ArrayList outputList = (ArrayList) errorList[h.Current];
-                        double error = ndopt.getNetowrkError(outputList, interval);
+                        double error = ndopt.getNetworkError(outputList, interval);
                         if (error < (double) minErrorList[h.Current]) {
                             minErrorList[h.Current] = error;
                             iterationList[h.Current] = interval;
@@ -586,7 +586,7 @@ namespace FendeVel
                             isBigger = true;
                         }
                         ArrayList outputList = (ArrayList)errorList[h.Current];
-                        networkError += pictureBox.getNetowrkError(outputList, interval);
+                        networkError += pictureBox.getNetworkError(outputList, interval);
                     }
                     // The break comes after the sum, so a partial sum from a window that runs past
                     // the end is never compared.

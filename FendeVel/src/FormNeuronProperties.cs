@@ -56,7 +56,7 @@ namespace FendeVel
 				rbN.Checked=true;
 				this.tbSigmo.Text=Convert.ToString(((NeuronSigmoidN)neuron).sigmo);
 				this.tbForce.Text=Convert.ToString(((NeuronSigmoidN)neuron).force);
-				this.tbInteria.Text=Convert.ToString(((NeuronSigmoidN)neuron).inertia);
+				this.tbInertia.Text=Convert.ToString(((NeuronSigmoidN)neuron).inertia);
 			}
 			else if (neuron.GetType().ToString().CompareTo("FendeVel.NeuronSigmoidNu")==0)
 			{
@@ -65,7 +65,7 @@ namespace FendeVel
 				rbNu.Checked=true;
 				this.tbSigmo.Text=Convert.ToString(((NeuronSigmoidNu)neuron).sigmo);
 				this.tbForce.Text=Convert.ToString(((NeuronSigmoidNu)neuron).force);
-				this.tbInteria.Text=Convert.ToString(((NeuronSigmoidNu)neuron).inertia);
+				this.tbInertia.Text=Convert.ToString(((NeuronSigmoidNu)neuron).inertia);
 			}
 			else if (neuron.GetType().ToString().CompareTo("FendeVel.NeuronSinusoid")==0)
 			{
@@ -130,7 +130,7 @@ namespace FendeVel
 			this.label15 = new System.Windows.Forms.Label();
 			this.label14 = new System.Windows.Forms.Label();
 			this.lSigmo = new System.Windows.Forms.Label();
-			this.tbInteria = new System.Windows.Forms.TextBox();
+			this.tbInertia = new System.Windows.Forms.TextBox();
 			this.tbForce = new System.Windows.Forms.TextBox();
 			this.tbSigmo = new System.Windows.Forms.TextBox();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
@@ -310,7 +310,7 @@ namespace FendeVel
 																					this.label15,
 																					this.label14,
 																					this.lSigmo,
-																					this.tbInteria,
+																					this.tbInertia,
 																					this.tbForce,
 																					this.tbSigmo,
 																					this.groupBox2});
@@ -370,13 +370,13 @@ namespace FendeVel
 			this.lSigmo.TabIndex = 6;
 			this.lSigmo.Text = "sigmo";
 			// 
-			// tbInteria
+			// tbInertia
 			// 
-			this.tbInteria.Location = new System.Drawing.Point(64, 104);
-			this.tbInteria.Name = "tbInteria";
-			this.tbInteria.Size = new System.Drawing.Size(72, 20);
-			this.tbInteria.TabIndex = 5;
-			this.tbInteria.Text = "";
+			this.tbInertia.Location = new System.Drawing.Point(64, 104);
+			this.tbInertia.Name = "tbInertia";
+			this.tbInertia.Size = new System.Drawing.Size(72, 20);
+			this.tbInertia.TabIndex = 5;
+			this.tbInertia.Text = "";
 			// 
 			// tbForce
 			// 
@@ -719,7 +719,7 @@ namespace FendeVel
 		private System.Windows.Forms.RadioButton rbN;
 		private System.Windows.Forms.TextBox tbSigmo;
 		private System.Windows.Forms.TextBox tbForce;
-		private System.Windows.Forms.TextBox tbInteria;
+		private System.Windows.Forms.TextBox tbInertia;
 		private System.Windows.Forms.Label lSigmo;
 		private System.Windows.Forms.Label label14;
 		private System.Windows.Forms.Label label15;
@@ -781,7 +781,7 @@ namespace FendeVel
 			if (rbSigmoid.Checked)
 			{
 				tbForce.Text=Convert.ToString(0.04);
-				tbInteria.Text=Convert.ToString(0.8);
+				tbInertia.Text=Convert.ToString(0.8);
 				tbSigmo.Text=Convert.ToString(2);
 				gbSigmoid.Visible=true;
 			} 
@@ -860,9 +860,9 @@ namespace FendeVel
 					// arguments.
 					if (rbN.Checked)
 					{
-						neuron=new NeuronSigmoidN(point,Convert.ToDouble(tbSigmo.Text),Convert.ToDouble(tbForce.Text),Convert.ToDouble(tbInteria.Text),output, cbOptimize.Checked); 
+						neuron=new NeuronSigmoidN(point,Convert.ToDouble(tbSigmo.Text),Convert.ToDouble(tbForce.Text),Convert.ToDouble(tbInertia.Text),output, cbOptimize.Checked); 
 					}
-					else neuron=new NeuronSigmoidNu(point,Convert.ToDouble(tbSigmo.Text),Convert.ToDouble(tbForce.Text),Convert.ToDouble(tbInteria.Text),output, cbOptimize.Checked); 
+					else neuron=new NeuronSigmoidNu(point,Convert.ToDouble(tbSigmo.Text),Convert.ToDouble(tbForce.Text),Convert.ToDouble(tbInertia.Text),output, cbOptimize.Checked); 
 				}
 				else if (rbSinusoid.Checked)
 				{

@@ -38,7 +38,7 @@ namespace FendeVel
 
 		protected System.Drawing.Drawing2D.GraphicsPath gp;
 
-		public bool bChoosen;
+		public bool bChosen;
 
 		protected System.Drawing.Point[] points;
 
@@ -79,7 +79,7 @@ namespace FendeVel
 
 			System.Drawing.Font drawFont = new System.Drawing.Font("Arial",8); 
 
-			if (bChoosen)
+			if (bChosen)
 
 			{
 
@@ -241,7 +241,7 @@ namespace FendeVel
 
 			n.input = input;
 			n.output = output;
-			n.bChoosen = bChoosen;
+			n.bChosen = bChosen;
 			n.bOptimize = bOptimize;
 			n.k = k;
 			return n;

@@ -366,7 +366,7 @@ namespace WCLNeuronDiagramOpt
             this.panelDiagram.Invalidate();
         }
 
-        public double getNetowrkError(ArrayList testPoints, int min)
+        public double getNetworkError(ArrayList testPoints, int min)
         {
             double err = 0;
             int p = 0;

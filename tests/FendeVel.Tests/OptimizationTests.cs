@@ -87,8 +87,8 @@ namespace FendeVel.Tests
                 Assert.Equal(-0.5, N(f, 3).output);
 
                 Call(d3, "OnEnter", EventArgs.Empty);
-                Assert.True(N(f, 3).bChoosen);
-                Assert.False(N(f, 1).bChoosen);
+                Assert.True(N(f, 3).bChosen);
+                Assert.False(N(f, 1).bChosen);
                 opt.Close();
             }
         }

@@ -32,8 +32,8 @@ namespace FendeVel
 		private System.Windows.Forms.MenuItem NetworkReset;
 		private System.Windows.Forms.Panel panelNetEditor;
 		private System.Windows.Forms.MenuItem menuItemNetworkOptimize;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem2;
+		private System.Windows.Forms.MenuItem menuItemEditorCreate;
+		private System.Windows.Forms.MenuItem menuItemOptions;
 		private System.Windows.Forms.MenuItem menuItemHelpHelp;
 		/// <summary>
 		/// Required designer variable.
@@ -116,8 +116,8 @@ namespace FendeVel
 			this.saveNetworkDialog = new System.Windows.Forms.SaveFileDialog();
 			this.openNetworkDialog = new System.Windows.Forms.OpenFileDialog();
 			this.panelNetEditor = new System.Windows.Forms.Panel();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
+			this.menuItemEditorCreate = new System.Windows.Forms.MenuItem();
+			this.menuItemOptions = new System.Windows.Forms.MenuItem();
 			this.menuItemHelpHelp = new System.Windows.Forms.MenuItem();
 			this.SuspendLayout();
 			// 
@@ -126,7 +126,7 @@ namespace FendeVel
 			this.menuGlowne.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					   this.menuItemNetwork,
 																					   this.menuItemEditor,
-																					   this.menuItem2,
+																					   this.menuItemOptions,
 																					   this.menuItemHelp});
 			// 
 			// menuItemNetwork
@@ -163,7 +163,7 @@ namespace FendeVel
 			// 
 			this.menuItemEditor.Index = 1;
 			this.menuItemEditor.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																						   this.menuItem1,
+																						   this.menuItemEditorCreate,
 																						   this.menuItemEditorSN});
 			this.menuItemEditor.Text = "&Editor";
 			// 
@@ -281,22 +281,22 @@ namespace FendeVel
 			this.panelNetEditor.MouseMove += new System.Windows.Forms.MouseEventHandler(this.panelNetEditor_MouseMove);
 			this.panelNetEditor.MouseDown += new System.Windows.Forms.MouseEventHandler(this.panelNetEditor_MouseDown);
 			// 
-			// menuItem1
+			// menuItemEditorCreate
 			// 
-			this.menuItem1.Index = 0;
-			this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.menuItemEditorCreate.Index = 0;
+			this.menuItemEditorCreate.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.menuItemEditorNN,
 																					  this.menuItemEditorNL});
-			this.menuItem1.Text = "&Create";
+			this.menuItemEditorCreate.Text = "&Create";
 			// 
-			// menuItem2
+			// menuItemOptions
 			// 
-			this.menuItem2.Index = 2;
-			this.menuItem2.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.menuItemOptions.Index = 2;
+			this.menuItemOptions.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.menuItemNetworkOptimize,
 																					  this.NetworkOneStep,
 																					  this.NetworkReset});
-			this.menuItem2.Text = "&Options";
+			this.menuItemOptions.Text = "&Options";
 			// 
 			// menuItemHelpHelp
 			// 

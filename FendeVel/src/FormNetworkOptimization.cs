@@ -23,7 +23,7 @@ namespace FendeVel
         private System.Windows.Forms.CheckBox cbRandomizeOutputs;
         private System.Windows.Forms.CheckBox cbRandomizeWeights;
         private System.Windows.Forms.CheckBox cbSynchronic;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox gbOptions;
         private System.Windows.Forms.GroupBox gbOptimization;
         private System.Windows.Forms.TextBox tbError;
 		private System.Windows.Forms.Panel p1;
@@ -35,19 +35,19 @@ namespace FendeVel
             int n=0;
             while (e.MoveNext()) {
                 if (((Neuron) e.Value).bOptimize) {
-                    ucNeuronDiagrOpt pic = new ucNeuronDiagrOpt((int) e.Key);
+                    ucNeuronDiagrOpt diagram = new ucNeuronDiagrOpt((int) e.Key);
                     this.Controls.AddRange(new Control[] {
-                        pic
+                        diagram
                     });
                     // Each diagram sits 170 px below the previous one under the group box; with a
                     // height of 150 this leaves a 20 px gap, so the third diagram starts at 144 +
                     // 340.
-                    pic.Location = new Point(0, gbOptimization.Height + n*170);
-                    pic.Height = 150;
-                    pic.Width = Width - 10;
+                    diagram.Location = new Point(0, gbOptimization.Height + n*170);
+                    diagram.Height = 150;
+                    diagram.Width = Width - 10;
 					// Each diagram keeps its neuron's key in number, by which the optimize methods
 					// find it (getDiagram).
-					ucNeuronDiagrList.Add(pic);
+					ucNeuronDiagrList.Add(diagram);
                     ((ucNeuronDiagrOpt)ucNeuronDiagrList[n]).Enter += new EventHandler(component_Click);
                     ((ucNeuronDiagrOpt)ucNeuronDiagrList[n]).Leave +=new EventHandler(component_ClickLeave);
                     n++;
@@ -116,11 +116,11 @@ namespace FendeVel
             this.cbRandomizeOutputs = new System.Windows.Forms.CheckBox();
             this.cbRandomizeWeights = new System.Windows.Forms.CheckBox();
             this.cbSynchronic = new System.Windows.Forms.CheckBox();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.gbOptions = new System.Windows.Forms.GroupBox();
             this.gbOptimization.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownNumOfIntervals)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownNumberOfIt)).BeginInit();
-            this.groupBox1.SuspendLayout();
+            this.gbOptions.SuspendLayout();
             this.SuspendLayout();
             // 
             // gbOptimization
@@ -278,26 +278,26 @@ namespace FendeVel
             this.cbSynchronic.Text = "synchronic optimization";
             this.cbSynchronic.CheckedChanged += new System.EventHandler(this.cbSynchronic_CheckedChanged);
             // 
-            // groupBox1
+            // gbOptions
             // 
-            this.groupBox1.Controls.Add(this.cbRandomizeParameters);
-            this.groupBox1.Controls.Add(this.cbRandomizeinitialstates);
-            this.groupBox1.Controls.Add(this.cbRandomizeOutputs);
-            this.groupBox1.Controls.Add(this.cbRandomizeWeights);
-            this.groupBox1.Controls.Add(this.cbSynchronic);
-            this.groupBox1.Location = new System.Drawing.Point(480, 0);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(208, 144);
-            this.groupBox1.TabIndex = 14;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Options";
+            this.gbOptions.Controls.Add(this.cbRandomizeParameters);
+            this.gbOptions.Controls.Add(this.cbRandomizeinitialstates);
+            this.gbOptions.Controls.Add(this.cbRandomizeOutputs);
+            this.gbOptions.Controls.Add(this.cbRandomizeWeights);
+            this.gbOptions.Controls.Add(this.cbSynchronic);
+            this.gbOptions.Location = new System.Drawing.Point(480, 0);
+            this.gbOptions.Name = "gbOptions";
+            this.gbOptions.Size = new System.Drawing.Size(208, 144);
+            this.gbOptions.TabIndex = 14;
+            this.gbOptions.TabStop = false;
+            this.gbOptions.Text = "Options";
             // 
             // FormNetworkOptimization
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(688, 333);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.gbOptions);
             this.Controls.Add(this.gbOptimization);
             this.Name = "FormNetworkOptimization";
             this.Text = "Network optimization";
@@ -306,7 +306,7 @@ namespace FendeVel
             this.gbOptimization.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownNumOfIntervals)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownNumberOfIt)).EndInit();
-            this.groupBox1.ResumeLayout(false);
+            this.gbOptions.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -361,9 +361,9 @@ namespace FendeVel
         /// The diagram made for the neuron under this key.
         /// </summary>
         private ucNeuronDiagrOpt getDiagram(object key) {
-            foreach (ucNeuronDiagrOpt pic in ucNeuronDiagrList) {
-                if (pic.number == (int) key) {
-                    return pic;
+            foreach (ucNeuronDiagrOpt diagram in ucNeuronDiagrList) {
+                if (diagram.number == (int) key) {
+                    return diagram;
                 }
             }
             return null;
@@ -388,13 +388,13 @@ namespace FendeVel
                 // These are rebuilt every iteration, and only neurons marked for optimization get
                 // entries. Keys match formEditor.neurons.
                 Hashtable intervalList = new Hashtable();
-                Hashtable errorList = new Hashtable();
+                Hashtable intervalOutputList = new Hashtable();
                 IEnumerator k = formEditor.neurons.Keys.GetEnumerator();
                 while (k.MoveNext()) {
                     Neuron n = (Neuron) formEditor.neurons[k.Current];
                     if (n.bOptimize) {
                         intervalList.Add(k.Current, new ArrayList());
-                        errorList.Add(k.Current, new ArrayList());
+                        intervalOutputList.Add(k.Current, new ArrayList());
                     }
                 }
 
@@ -413,7 +413,7 @@ namespace FendeVel
                     h.Reset();
                     while (h.MoveNext()) {
                         ArrayList neuronList = (ArrayList) intervalList[h.Current];
-                        ArrayList outputList = (ArrayList) errorList[h.Current];
+                        ArrayList outputList = (ArrayList) intervalOutputList[h.Current];
                         Neuron n = (Neuron) formEditor.neurons[h.Current];
                         // The live neuron keeps changing with each step, so a clone freezes its
                         // state at this interval.
@@ -422,18 +422,18 @@ namespace FendeVel
                     }
                 }
 
-				Hashtable iterationList = new Hashtable();
+				Hashtable bestIntervalList = new Hashtable();
 				Hashtable minErrorList = new Hashtable();
 				h.Reset();
 			
-				//iterationList contains the best interval of simulation 
+				//bestIntervalList contains the best interval of simulation 
 				//for each neuron
 				//minErrorList contains the error of the output of this neuron
 				while (h.MoveNext()) {
 					// The large starting error means the first scored interval always replaces the
 					// -1.
 					minErrorList.Add(h.Current, 9999999.99);
-					iterationList.Add(h.Current, -1);
+					bestIntervalList.Add(h.Current, -1);
 				}
 
 				
@@ -445,22 +445,22 @@ namespace FendeVel
                     for (int interval = 0;
                          interval < numericUpDownNumOfIntervals.Value;
                          interval++) {
-                        ucNeuronDiagrOpt ndopt = getDiagram(h.Current);
+                        ucNeuronDiagrOpt diagram = getDiagram(h.Current);
                         // This is the width of the neuron's own scoring window from its diagram.
                         // The loop still scores the start where the window first reaches the end,
                         // then stops. With 100 intervals and a window of 30, starts 0 through 70
                         // are scored.
-                        int intervals = (int) ndopt.numericUpDownUserIntervals.Value;
+                        int intervals = (int) diagram.numericUpDownUserIntervals.Value;
                         if (interval + intervals >=
                             numericUpDownNumOfIntervals.Value) {
                             isBigger = true;
                         }
 
-						ArrayList outputList = (ArrayList) errorList[h.Current];
-                        double error = ndopt.getNetworkError(outputList, interval);
+						ArrayList outputList = (ArrayList) intervalOutputList[h.Current];
+                        double error = diagram.getNetworkError(outputList, interval);
                         if (error < (double) minErrorList[h.Current]) {
                             minErrorList[h.Current] = error;
-                            iterationList[h.Current] = interval;
+                            bestIntervalList[h.Current] = interval;
                         }
 
                         if (isBigger) {
@@ -482,7 +482,7 @@ namespace FendeVel
                         ArrayList neuronList =
                             (ArrayList) intervalList[h.Current];
                         int bestInterval =
-                            (int) iterationList[h.Current];
+                            (int) bestIntervalList[h.Current];
                         Neuron neuron = (Neuron) neuronList[bestInterval];
                         // A clone is kept in minNeuron because later iterations reset and step the
                         // neurons in formEditor. The snapshot itself goes back into the editor so
@@ -491,12 +491,12 @@ namespace FendeVel
                         formEditor.neurons[h.Current] = neuron;
 
                         if (neuron.output !=
-                            (double) ((ArrayList) errorList[h.Current])[bestInterval]) {
+                            (double) ((ArrayList) intervalOutputList[h.Current])[bestInterval]) {
                             MessageBox.Show("Niezgadza się");
                         }
-                        ucNeuronDiagrOpt pictureBox = getDiagram(h.Current);
-                        pictureBox.setDiagramParams((ArrayList)errorList[h.Current], bestInterval);
-                        pictureBox.Invalidate(true);
+                        ucNeuronDiagrOpt diagram = getDiagram(h.Current);
+                        diagram.setDiagramParams((ArrayList)intervalOutputList[h.Current], bestInterval);
+                        diagram.Invalidate(true);
                         formEditor.Invalidate();
 
                     }
@@ -537,13 +537,13 @@ namespace FendeVel
                     cbRandomizeParameters.Checked);
                 // The lists are keyed by neuron and rebuilt on every randomized restart.
                 Hashtable intervalList = new Hashtable();
-				Hashtable errorList = new Hashtable();
+				Hashtable intervalOutputList = new Hashtable();
                 IEnumerator k = formEditor.neurons.Keys.GetEnumerator();
                 while (k.MoveNext()) {
                     Neuron n = (Neuron) formEditor.neurons[k.Current];
                     if (n.bOptimize) {
                         intervalList.Add(k.Current, new ArrayList());
-                        errorList.Add(k.Current, new ArrayList());
+                        intervalOutputList.Add(k.Current, new ArrayList());
                     }
                 }
 
@@ -560,7 +560,7 @@ namespace FendeVel
                     h.Reset();
                     while (h.MoveNext()) {
                         ArrayList neuronList = (ArrayList) intervalList[h.Current];
-                        ArrayList outputList = (ArrayList) errorList[h.Current];
+                        ArrayList outputList = (ArrayList) intervalOutputList[h.Current];
                         Neuron n = (Neuron) formEditor.neurons[h.Current];
                         // This stores a frozen copy of the state at each interval, since the live
                         // neuron keeps stepping.
@@ -577,16 +577,16 @@ namespace FendeVel
                     h.Reset();
                     bool isBigger = false;
                     while (h.MoveNext()) {
-                        ucNeuronDiagrOpt pictureBox = getDiagram(h.Current);
-                        int intervals = (int) pictureBox.numericUpDownUserIntervals.Value;
+                        ucNeuronDiagrOpt diagram = getDiagram(h.Current);
+                        int intervals = (int) diagram.numericUpDownUserIntervals.Value;
                         // If any neuron's window reaches the end, the loop stops before scoring
                         // this start. With 100 intervals and a largest window of 30, starts 0
                         // through 69 are compared.
                         if (interval + intervals >= numericUpDownNumOfIntervals.Value) {
                             isBigger = true;
                         }
-                        ArrayList outputList = (ArrayList)errorList[h.Current];
-                        networkError += pictureBox.getNetworkError(outputList, interval);
+                        ArrayList outputList = (ArrayList)intervalOutputList[h.Current];
+                        networkError += diagram.getNetworkError(outputList, interval);
                     }
                     // The break comes after the sum, so a partial sum from a window that runs past
                     // the end is never compared.
@@ -606,14 +606,14 @@ namespace FendeVel
                             formEditor.neurons[h.Current] = neuron;
 
                             if (neuron.output !=
-                                (double) ((ArrayList) errorList[h.Current])[interval]) {
+                                (double) ((ArrayList) intervalOutputList[h.Current])[interval]) {
                                 MessageBox.Show("Niezgadza się");
                             }
 
-                            ucNeuronDiagrOpt pictureBox = getDiagram(h.Current);
-                            pictureBox.setDiagramParams(
-                                (ArrayList)errorList[h.Current], interval);
-                            pictureBox.Invalidate(true);
+                            ucNeuronDiagrOpt diagram = getDiagram(h.Current);
+                            diagram.setDiagramParams(
+                                (ArrayList)intervalOutputList[h.Current], interval);
+                            diagram.Invalidate(true);
                             formEditor.Invalidate();
                         }
                     }

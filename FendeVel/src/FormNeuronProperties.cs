@@ -133,7 +133,7 @@ namespace FendeVel
 			this.tbInertia = new System.Windows.Forms.TextBox();
 			this.tbForce = new System.Windows.Forms.TextBox();
 			this.tbSigmo = new System.Windows.Forms.TextBox();
-			this.groupBox2 = new System.Windows.Forms.GroupBox();
+			this.gbSigmoidType = new System.Windows.Forms.GroupBox();
 			this.label19 = new System.Windows.Forms.Label();
 			this.label18 = new System.Windows.Forms.Label();
 			this.label17 = new System.Windows.Forms.Label();
@@ -163,7 +163,7 @@ namespace FendeVel
 			this.groupBoxNeuronType.SuspendLayout();
 			this.gbSinusoid.SuspendLayout();
 			this.gbSigmoid.SuspendLayout();
-			this.groupBox2.SuspendLayout();
+			this.gbSigmoidType.SuspendLayout();
 			this.gbDifferentiate.SuspendLayout();
 			this.gbThreshold.SuspendLayout();
 			this.gbConstant.SuspendLayout();
@@ -313,7 +313,7 @@ namespace FendeVel
 																					this.tbInertia,
 																					this.tbForce,
 																					this.tbSigmo,
-																					this.groupBox2});
+																					this.gbSigmoidType});
 			this.gbSigmoid.Location = new System.Drawing.Point(160, 8);
 			this.gbSigmoid.Name = "gbSigmoid";
 			this.gbSigmoid.Size = new System.Drawing.Size(440, 224);
@@ -394,21 +394,21 @@ namespace FendeVel
 			this.tbSigmo.TabIndex = 3;
 			this.tbSigmo.Text = "";
 			// 
-			// groupBox2
+			// gbSigmoidType
 			// 
-			this.groupBox2.Controls.AddRange(new System.Windows.Forms.Control[] {
+			this.gbSigmoidType.Controls.AddRange(new System.Windows.Forms.Control[] {
 																					this.label19,
 																					this.label18,
 																					this.label17,
 																					this.label16,
 																					this.rbN,
 																					this.rbNu});
-			this.groupBox2.Location = new System.Drawing.Point(160, 16);
-			this.groupBox2.Name = "groupBox2";
-			this.groupBox2.Size = new System.Drawing.Size(264, 112);
-			this.groupBox2.TabIndex = 2;
-			this.groupBox2.TabStop = false;
-			this.groupBox2.Text = "Sigmoid type";
+			this.gbSigmoidType.Location = new System.Drawing.Point(160, 16);
+			this.gbSigmoidType.Name = "gbSigmoidType";
+			this.gbSigmoidType.Size = new System.Drawing.Size(264, 112);
+			this.gbSigmoidType.TabIndex = 2;
+			this.gbSigmoidType.TabStop = false;
+			this.gbSigmoidType.Text = "Sigmoid type";
 			// 
 			// label19
 			// 
@@ -672,7 +672,7 @@ namespace FendeVel
 			this.groupBoxNeuronType.ResumeLayout(false);
 			this.gbSinusoid.ResumeLayout(false);
 			this.gbSigmoid.ResumeLayout(false);
-			this.groupBox2.ResumeLayout(false);
+			this.gbSigmoidType.ResumeLayout(false);
 			this.gbDifferentiate.ResumeLayout(false);
 			this.gbThreshold.ResumeLayout(false);
 			this.gbConstant.ResumeLayout(false);
@@ -714,7 +714,7 @@ namespace FendeVel
 		private System.Windows.Forms.TextBox tbThrT;
 		private System.Windows.Forms.TextBox tbt;
 		private System.Windows.Forms.TextBox tbf0;
-		private System.Windows.Forms.GroupBox groupBox2;
+		private System.Windows.Forms.GroupBox gbSigmoidType;
 		private System.Windows.Forms.RadioButton rbNu;
 		private System.Windows.Forms.RadioButton rbN;
 		private System.Windows.Forms.TextBox tbSigmo;

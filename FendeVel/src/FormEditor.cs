@@ -790,8 +790,7 @@ namespace FendeVel
 					int incY = (((Neuron)neurons[IDEnum2.Key]).point.Y - ((Neuron)IDEnum.Value).point.Y)/2;
 
 					Point pText = new Point( ((Neuron)IDEnum.Value).point.X + incX, ((Neuron)IDEnum.Value).point.Y + incY);
-					double d = ((Weight)IDEnum2.Value).dValue;
-					grawEditorScreen.DrawString( d.ToString("0.#"), font, solid, pText);
+					grawEditorScreen.DrawString( ((Weight)IDEnum2.Value).dValue.ToString("0.#"), font, solid, pText);
 				}
 			}
 			// narysowanie linii laczacej nowy neuron z wskazanym

@@ -36,9 +36,7 @@ namespace FendeVel
             while (e.MoveNext()) {
                 if (((Neuron) e.Value).bOptimize) {
                     ucNeuronDiagrOpt diagram = new ucNeuronDiagrOpt((int) e.Key);
-                    this.Controls.AddRange(new Control[] {
-                        diagram
-                    });
+                    this.Controls.Add(diagram);
                     // Each diagram sits 170 px below the previous one under the group box; with a
                     // height of 150 this leaves a 20 px gap, so the third diagram starts at 144 +
                     // 340.
@@ -48,8 +46,8 @@ namespace FendeVel
 					// Each diagram keeps its neuron's key in number, by which the optimize methods
 					// find it (getDiagram).
 					ucNeuronDiagrList.Add(diagram);
-                    ((ucNeuronDiagrOpt)ucNeuronDiagrList[n]).Enter += new EventHandler(component_Click);
-                    ((ucNeuronDiagrOpt)ucNeuronDiagrList[n]).Leave +=new EventHandler(component_ClickLeave);
+                    diagram.Enter += new EventHandler(component_Click);
+                    diagram.Leave +=new EventHandler(component_ClickLeave);
                     n++;
                 }
 
@@ -507,8 +505,7 @@ namespace FendeVel
             // reset the network to a worse state.
             IEnumerator en = minNeuron.Keys.GetEnumerator();
             while (en.MoveNext()) {
-                Neuron n = (Neuron) minNeuron[en.Current];
-                formEditor.neurons[en.Current] = n;
+                formEditor.neurons[en.Current] = minNeuron[en.Current];
             }
             // The value shown is the best summed error, not the error of the last iteration.
             tbError.Text = Convert.ToString(minError);
@@ -626,8 +623,7 @@ namespace FendeVel
 			IEnumerator en = minNeuron.Keys.GetEnumerator();
 			while (en.MoveNext())
 			{
-				Neuron n = (Neuron) minNeuron[en.Current];
-				formEditor.neurons[en.Current] = n;
+				formEditor.neurons[en.Current] = minNeuron[en.Current];
 			}
             
 			tbError.Text = Convert.ToString(minError);

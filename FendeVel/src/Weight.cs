@@ -47,8 +47,7 @@ namespace FendeVel
 
 		public Object Clone()
 		{
-			Weight w = new Weight(this.dValue,this.bOptimize);
-			return w;
+			return new Weight(this.dValue,this.bOptimize);
 		}
 
 

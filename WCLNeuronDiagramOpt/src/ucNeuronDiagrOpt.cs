@@ -301,7 +301,7 @@ namespace WCLNeuronDiagramOpt
             // the bounds differ in sign.
             if (yMin * yMax < 0)
             {
-                int y = (int) (this.panelDiagram.Height - (int) (dy * (-yMin)));
+                int y = this.panelDiagram.Height - (int) (dy * (-yMin));
                 g.DrawLine(p, 0, y, this.panelDiagram.Width, y);
             }
             for (int i = 0; i < (int) this.numericUpDownUserIntervals.Value; i++)

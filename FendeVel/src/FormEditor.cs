@@ -760,10 +760,10 @@ namespace FendeVel
 
 		private void panelNetEditor_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{	
-			Graphics grawEditorScreen = e.Graphics;
+			Graphics editorGraphics = e.Graphics;
 			// Shifts drawing by the scroll offset, which is zero or negative, so neurons keep
 			// their content coordinates while the panel is scrolled.
-			grawEditorScreen.TranslateTransform(panelNetEditor.AutoScrollPosition.X, panelNetEditor.AutoScrollPosition.Y);
+			editorGraphics.TranslateTransform(panelNetEditor.AutoScrollPosition.X, panelNetEditor.AutoScrollPosition.Y);
 			IDictionaryEnumerator IDEnum = neurons.GetEnumerator();
 
 			Font font = new Font("Times", 8);
@@ -772,7 +772,7 @@ namespace FendeVel
 			while(IDEnum.MoveNext())
 			{
 			// narysuj neurony
-				((Neuron)IDEnum.Value).Paint(grawEditorScreen);
+				((Neuron)IDEnum.Value).Paint(editorGraphics);
 				IDictionaryEnumerator IDEnum2 = ((Neuron)IDEnum.Value).weights.GetEnumerator(); 
 				// wylistuj wszystkie polaczenia danego neuronu
 				while(IDEnum2.MoveNext())
@@ -784,19 +784,19 @@ namespace FendeVel
 					// between the two neuron centres.
 					p1.Offset(-5,0);
 					p2.Offset(2,0);
-					grawEditorScreen.DrawLine(myPenLink, p1, p2);
+					editorGraphics.DrawLine(myPenLink, p1, p2);
 					// narysuj tekst 
 					int incX = (((Neuron)neurons[IDEnum2.Key]).point.X - ((Neuron)IDEnum.Value).point.X)/2;
 					int incY = (((Neuron)neurons[IDEnum2.Key]).point.Y - ((Neuron)IDEnum.Value).point.Y)/2;
 
 					Point pText = new Point( ((Neuron)IDEnum.Value).point.X + incX, ((Neuron)IDEnum.Value).point.Y + incY);
-					grawEditorScreen.DrawString( ((Weight)IDEnum2.Value).dValue.ToString("0.#"), font, solid, pText);
+					editorGraphics.DrawString( ((Weight)IDEnum2.Value).dValue.ToString("0.#"), font, solid, pText);
 				}
 			}
 			// narysowanie linii laczacej nowy neuron z wskazanym
 			if(bFirstNeuronLink == false)
 				if(menuItemEditorNL.Checked == true)
-					grawEditorScreen.DrawLine(myPenLink, ((Neuron)neurons[firstNeuronLink]).point, this.mousePoint);
+					editorGraphics.DrawLine(myPenLink, ((Neuron)neurons[firstNeuronLink]).point, this.mousePoint);
 			font.Dispose();
 			solid.Dispose();
 		}

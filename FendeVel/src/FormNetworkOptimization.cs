@@ -46,8 +46,8 @@ namespace FendeVel
 					// Each diagram keeps its neuron's key in number, by which the optimize methods
 					// find it (getDiagram).
 					ucNeuronDiagrList.Add(diagram);
-                    diagram.Enter += new EventHandler(component_Click);
-                    diagram.Leave +=new EventHandler(component_ClickLeave);
+                    diagram.Enter += new EventHandler(diagram_Enter);
+                    diagram.Leave +=new EventHandler(diagram_Leave);
                     n++;
                 }
 
@@ -342,13 +342,13 @@ namespace FendeVel
         /// Focusing a diagram highlights its neuron in the editor, and leaving it clears the
         /// highlight.
         /// </summary>
-        private void component_Click(object sender, EventArgs e) {
+        private void diagram_Enter(object sender, EventArgs e) {
             Neuron neuron = (Neuron) formEditor.neurons[((ucNeuronDiagrOpt) sender).number];
             neuron.bChosen = true;
             formEditor.Invalidate();
         }
 
-        private void component_ClickLeave(object sender, EventArgs e) {
+        private void diagram_Leave(object sender, EventArgs e) {
             Neuron neuron = (Neuron) formEditor.neurons[((ucNeuronDiagrOpt) sender).number];
             neuron.bChosen = false;
             formEditor.Invalidate();
